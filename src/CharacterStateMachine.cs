@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CharacterStateMachine : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HoverAudio : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

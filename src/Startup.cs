@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Startup
+{
+    static Startup()
+    {
+        CDTEditorSettings.CreateDefaultAsset();
+    }
+}
