@@ -1,0 +1,9 @@
+public enum Abilities
+{
+    None,
+    Jump,
+    DoubleJump,
+    Forward,
+    Backward,
+    Rotate
+}
