@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CantDriveThis;
 using CantDriveThis.Utils;
 using Sirenix.OdinInspector;
@@ -103,6 +104,29 @@ public class StateMachine : SerializedMonoBehaviour
     [Button(Sirenix.OdinInspector.ButtonSizes.Gigantic)]
     void GenerateGraph()
     {
+        var lines = new List<string> { "digraph \"" + name + "\" {" };
+        foreach (var state in stateList)
+        {
+            var type = state.GetType();
+            var info = type.GetCustomAttribute<State>() ?? new State();
+            var label = info.comment == "" ? type.Name : type.Name + "\\n" + info.comment;
+            lines.Add("  " + type.Name + " [label=\"" + label + "\"" + (info.end ? ", shape=doublecircle" : "") + "];");
+            if (info.start)
+            {
+                lines.Add("  __start [shape=point];");
+                lines.Add("  __start -> " + type.Name + ";");
+            }
+            foreach (var method in type.GetMethods())
+            {
+                foreach (var transition in method.GetCustomAttributes<Transition>())
+                {
+                    var parts = new[] { method.Name, transition.comment, transition.category }.Where(p => !string.IsNullOrEmpty(p));
+                    lines.Add("  " + type.Name + " -> " + transition.nextState.Name + " [label=\"" + string.Join("\\n", parts) + "\"];");
+                }
+            }
+        }
+        lines.Add("}");
+        Debug.Log(string.Join("\n", lines));
     }
 
     public int startStateIndex;
