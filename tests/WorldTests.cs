@@ -8,7 +8,7 @@ public class WorldTests : SceneTest
     readonly GameObject player = new GameObject("Player");
 
     /// <summary> Broken ground at the origin with one loose piece, and a player away from it. </summary>
-    BrokenGround BrokenGround()
+    BrokenGround BrokenGroundScene()
     {
         var ground = new GameObject("Broken Ground");
         ground.AddComponent<BoxCollider>();
@@ -36,8 +36,8 @@ public class WorldTests : SceneTest
     [Fact]
     public void BrokenGroundFallsWhenTouchedAndIsPutBackOnRespawn()
     {
-        global::BrokenGround.fallingUnlocked = false;
-        var broken = BrokenGround();
+        BrokenGround.fallingUnlocked = false;
+        var broken = BrokenGroundScene();
         Play(1);
         Assert.False(broken.rattleSource.isPlaying);
         broken.UnlockFalling();
@@ -57,12 +57,12 @@ public class WorldTests : SceneTest
     [Fact]
     public void BrokenGroundStaysWhileLockedOrNotFallingOnTouch()
     {
-        global::BrokenGround.fallingUnlocked = false;
-        var broken = BrokenGround();
+        BrokenGround.fallingUnlocked = false;
+        var broken = BrokenGroundScene();
         Play(1);
         Touch();
         broken.willFallOnTouch = false;
-        global::BrokenGround.fallingUnlocked = true;
+        BrokenGround.fallingUnlocked = true;
         Touch();
         Assert.True(piece.GetComponent<Rigidbody>().isKinematic);
         Assert.False(broken.fallAudioSource.isPlaying);
