@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CantDriveThis.Utils;
 using Sirenix.OdinInspector;
+using UnityEditor;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "CDTEditorSettings", menuName = "CDTEditorSettings")]
@@ -13,6 +14,10 @@ public class CDTEditorSettings : ScriptableObject
     {
         if (settings == null)
         {
+            settings = AssetDatabase.LoadAssetAtPath<CDTEditorSettings>(settingsAssetPath);
+        }
+        if (settings == null)
+        {
             settings = CreateInstance(typeof(CDTEditorSettings)) as CDTEditorSettings;
         }
         return settings;
@@ -20,6 +25,10 @@ public class CDTEditorSettings : ScriptableObject
 
     public static void CreateDefaultAsset()
     {
+        if (AssetDatabase.LoadAssetAtPath<CDTEditorSettings>(settingsAssetPath) == null)
+        {
+            AssetDatabase.CreateAsset(CreateInstance<CDTEditorSettings>(), settingsAssetPath);
+        }
     }
 
 	[Header("Networking")]

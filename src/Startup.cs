@@ -1,5 +1,7 @@
+using UnityEditor;
 using UnityEngine;
 
+[InitializeOnLoad]
 public class Startup
 {
     static Startup()

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using CantDriveThis.Utils;
+using UnityEditor;
 using UnityEngine;
 using Xunit;
 
@@ -66,9 +67,11 @@ public class StateMachineTests : SceneTest
     }
 
     [Fact]
-    public void LogPrintsFromTheMinimumLevelUp()
+    public void LogPrintsFromTheMinimumLevelOfTheSettingsAssetUp()
     {
-        CDTEditorSettings.Get().minimumLogLevel = Log.Level.ERROR;
+        // the asset that the editor creates at its load, as a user would configure it
+        AssetDatabase.LoadAssetAtPath<CDTEditorSettings>("Assets/StateMachine/CDTEditor/CDTEditorSettings.asset")
+            .minimumLogLevel = Log.Level.ERROR;
         Log.Debug("Quiet", "below");
         Log.Error(machine, "at", 1);
         Assert.Equal("Error: [StateMachine] at 1" + Environment.NewLine, output.ToString());
