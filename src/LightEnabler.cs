@@ -13,9 +13,9 @@ public class LightEnabler : MonoBehaviour
     {
         foreach (var emissionMaterialToEnable in emissionMaterialsToEnable)
         {
-            emissionColorValues.Add(emissionMaterialToEnable, emissionMaterialToEnable.GetColor("_EMISSION"));
+            emissionColorValues.Add(emissionMaterialToEnable, emissionMaterialToEnable.GetColor("_EmissionColor"));
 
-            emissionMaterialToEnable.SetColor("_EMISSION", Color.black);
+            emissionMaterialToEnable.SetColor("_EmissionColor", Color.black);
         }
     }
 
@@ -29,7 +29,7 @@ public class LightEnabler : MonoBehaviour
         foreach (var material in emissionMaterialsToEnable)
         {
             emissionColorValues.TryGetValue(material, out var color);
-            material.SetColor("_EMISSION", color);
+            material.SetColor("_EmissionColor", color);
         }
     }
 }

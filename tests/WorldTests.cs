@@ -90,7 +90,7 @@ public class WorldTests : SceneTest
     {
         var red = new Color(1, 0, 0);
         var material = new Material();
-        material.SetColor("_EMISSION", red);
+        material.SetColor("_EmissionColor", red);
         var lamp = new GameObject("Lamp").AddComponent<Light>();
         lamp.enabled = false;
         var enabler = lamp.gameObject.AddComponent<LightEnabler>();
@@ -106,7 +106,7 @@ public class WorldTests : SceneTest
         var screenSwitch = screen.gameObject.AddComponent<SwitchableLightSource>();
         screenSwitch.materialIndex = 1;
         Play(1);
-        Assert.Equal(Color.black, material.GetColor("_EMISSION"));
+        Assert.Equal(Color.black, material.GetColor("_EmissionColor"));
         Assert.Equal(0, bulb.intensity);
         Assert.Equal(Color.black, glowing.GetColor("_EmissionColor"));
 
@@ -114,7 +114,7 @@ public class WorldTests : SceneTest
         bulbSwitch.EnableLight();
         screenSwitch.EnableLight();
         Assert.True(lamp.enabled);
-        Assert.Equal(red, material.GetColor("_EMISSION"));
+        Assert.Equal(red, material.GetColor("_EmissionColor"));
         Assert.Equal(2, bulb.intensity);
         Assert.Equal(red, glowing.GetColor("_EmissionColor"));
     }
