@@ -14,7 +14,7 @@ public class CamCollider : MonoBehaviour
         Vector3 directionBetweenPos = camTransform.position - transform.position;
         if (Physics.Raycast(transform.position, directionBetweenPos, out var hitInfo, magnitudeBetweenPos))
         {
-            Debug.DrawRay(transform.position, hitInfo.point, Color.green);
+            Debug.DrawRay(transform.position, hitInfo.point - transform.position, Color.green);
         }
         else
         {

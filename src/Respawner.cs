@@ -27,6 +27,10 @@ public class Respawner : MonoBehaviour
 
     public void Die()
     {
+        if (!isAlive)
+        {
+            return;
+        }
         isAlive = false;
         player.cam = null;
         playerCamera.followPlayer = false;

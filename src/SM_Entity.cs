@@ -39,7 +39,7 @@ public abstract class BaseState
 
     protected IEnumerator WaitForStateChangeOrHalt()
     {
-        while (stateMachine.nextState == null || stateMachine.halted)
+        while (stateMachine.nextState == null && !stateMachine.halted)
         {
             Update();
             yield return null;

@@ -21,7 +21,7 @@ public class WorldChangeAction
         {
             if (o == null)
             {
-                return;
+                continue;
             }
             o.SetActive(false);
         }
@@ -33,7 +33,7 @@ public class WorldChangeAction
         {
             if (o == null)
             {
-                return;
+                continue;
             }
             o.SetActive(true);
         }
